@@ -58,7 +58,8 @@ public class RuleTests : SceneTest
         Assert.Equal("1", text("BuyNum"));
         run("tap NumDown");
         Assert.Equal("button_ok_3", gcGame.S_ItemAndShop.uisShopBuyOk.spriteName);
-        Assert.True(gcGame.S_ItemAndShop.bcShopBuyOk.enabled);
+        Assert.Equal("", run("tap ShopBuyOk"));
+        Assert.Equal(8, gcPP.iHaveItem);
     }
 
     [Fact]

@@ -21,7 +21,6 @@ namespace UnityEngine
             goCopy.transform.localPosition = goOriginal.transform.localPosition;
             goCopy.transform.localScale = goOriginal.transform.localScale;
             goCopy.transform.rotation = goOriginal.transform.rotation;
-            goCopy.transform.parent = goOriginal.transform.parent;
             foreach (Component c in goOriginal.listComponent)
             {
                 goCopy.listComponent.Add(c.copyTo(goCopy));

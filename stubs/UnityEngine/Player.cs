@@ -67,12 +67,14 @@ namespace UnityEngine
 
         static void callAll(List<GameObject> listNow, string methodName)
         {
+            // Start goes to the scripts not started yet, every other call to the started ones.
+            bool bStart = "Start" == methodName;
             foreach (GameObject go in listNow)
             {
                 foreach (Component c in go.listComponent.ToArray())
                 {
                     if (c is MonoBehaviour mb && mb.enabled && go.activeInHierarchy && !go.bDestroyed
-                        && ("Start" == methodName) != mb.bStarted)
+                        && bStart != mb.bStarted)
                     {
                         mb.bStarted = true;
                         call(mb, methodName);
