@@ -36,26 +36,26 @@ namespace UnityEngine
 
         public void StartCoroutine(string methodName)
         {
-            Player.startCoroutine(this, (IEnumerator)invoke(methodName, null));
+            Player.startCoroutine(this, (IEnumerator)invoke(findMethod(methodName), null));
         }
 
         public void StartCoroutine(string methodName, object value)
         {
-            Player.startCoroutine(this, (IEnumerator)invoke(methodName, new object[] { value }));
+            Player.startCoroutine(this, (IEnumerator)invoke(findMethod(methodName), new object[] { value }));
         }
 
         /// <summary>Calls the method of that name if this script has one; a method without parameters
         /// is called without the value.</summary>
         internal bool call(string methodName, object[] args)
         {
-            if (null == findMethod(methodName)) return false;
-            invoke(methodName, args);
+            MethodInfo m = findMethod(methodName);
+            if (null == m) return false;
+            invoke(m, args);
             return true;
         }
 
-        object invoke(string methodName, object[] args)
+        object invoke(MethodInfo m, object[] args)
         {
-            MethodInfo m = findMethod(methodName);
             return m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, 0 == m.GetParameters().Length ? null : args, null);
         }
 
