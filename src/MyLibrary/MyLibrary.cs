@@ -405,12 +405,11 @@ namespace MyLibrary
             goObj.transform.localPosition = v3Pos;
         }
         /// <summary>
-        /// Writes the world rotation, not localRotation, so under a rotated parent the resulting
-        /// local rotation differs from v3Rotate.
+        /// Writes localRotation, so under a rotated parent the object keeps v3Rotate relative to it.
         /// </summary>
         public static void setLocalRotate(ref GameObject goObj, Vector3 v3Rotate)
         {
-            goObj.transform.rotation = Quaternion.Euler(v3Rotate);
+            goObj.transform.localRotation = Quaternion.Euler(v3Rotate);
         }
         /// <summary>
         /// The duration is the sum of the X and Y distances, rounded to a whole number, times

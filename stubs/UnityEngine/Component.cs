@@ -89,6 +89,7 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
         public Quaternion rotation;
+        public Quaternion localRotation;
         public Transform parent;
     }
 }
