@@ -418,8 +418,6 @@ namespace MyLibrary
         /// </summary>
         public static float getTwpDurationTime(float fXStartPos, float fXEndPos, float fYStartPos, float fYEndPos, float fBaseTime)
         {
-            float fFloat = 0.0f;
-
             float fRange = 0.0f;
 
             if (fYStartPos < fYEndPos)
@@ -443,9 +441,7 @@ namespace MyLibrary
             // zero duration.
             fRange = Mathf.RoundToInt(fRange);
 
-            fFloat = (fRange * fBaseTime);
-
-            return fFloat;
+            return (fRange * fBaseTime);
         }
         public static void setParrent(ref GameObject goChild, ref GameObject goParrent, Vector3 v3Scale, Vector3 v3Pos, string strAdjustType = "Under")
         {
@@ -523,15 +519,15 @@ namespace MyLibrary
                 return;
             }
             // Throws NullReferenceException if goTarget has no BtnMng.
-            BtnMng refcs = goTarget.GetComponent<BtnMng>();
-            refcs.strFuncName = strFuncName;
-            refcs.BtnTarget = BtnTarget;
+            BtnMng bmTarget = goTarget.GetComponent<BtnMng>();
+            bmTarget.strFuncName = strFuncName;
+            bmTarget.BtnTarget = BtnTarget;
             if (null != strArrArg)
             {
-            refcs.strArrArg = strArrArg;
+            bmTarget.strArrArg = strArrArg;
             }
-            refcs.bWait = bWait;
-            refcs = null;
+            bmTarget.bWait = bWait;
+            bmTarget = null;
             // These are ref parameters, so a direct caller of setBmExec gets its name and array
             // set to null and its flag to false.
             strFuncName = null;
