@@ -265,7 +265,7 @@ namespace MyNgui
 					 * アスペクト比を取得
 					*/
 					float fSplitRatio 
-						= (float)Screen.width / (float)Screen.height;
+						= (float)Screen.width / Screen.height;
 					
 					/*
 					 * 小数点以下を抜き出して小数点 第３位で四捨五入
@@ -327,7 +327,7 @@ namespace MyNgui
 					 * アスペクト比を取得
 					*/
 					float fSplitRatioH 
-						= (float)Screen.height / (float)Screen.width;					
+						= (float)Screen.height / Screen.width;					
 
 					/*
 					 * 小数点以下を抜き出して小数点 第３位で四捨五入
