@@ -3,7 +3,7 @@ using MyNgui;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+/// <summary>The rules, branches and error paths that the game rests on.</summary>
 public class RuleTests : SceneTest
 {
     [Fact]

@@ -3,8 +3,8 @@ using MyNgui;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of the design's list, in its order.</summary>
-public class JobTests : SceneTest
+/// <summary>One test for each thing the game does.</summary>
+public class FeatureTests : SceneTest
 {
     [Fact]
     public void ButtonSendsItsMessageToTheObjectNamed()
