@@ -3,9 +3,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>While enabled, waits out delay, then moves from "from" to "to" over duration; at the end
-/// of a Once tween it turns itself off and sends each name in onFinished to its own GameObject (the
-/// scene fills that list, as the inspector's On Finished does).</summary>
+/// <summary>While enabled, waits out delay, then moves from "from" to "to" over duration, ending
+/// exactly on "to"; at the end of a Once tween it turns itself off and sends each name in onFinished
+/// to its own GameObject (the scene fills that list, as the inspector's On Finished does).</summary>
 public abstract class UITweener : MonoBehaviour
 {
     public enum Style
@@ -58,7 +58,7 @@ public class TweenPosition : UITweener
 
     protected override void sample(float fFactor)
     {
-        transform.localPosition = Vector3.Lerp(from, to, fFactor);
+        transform.localPosition = from * (1f - fFactor) + to * fFactor;
     }
 }
 
@@ -69,7 +69,7 @@ public class TweenScale : UITweener
 
     protected override void sample(float fFactor)
     {
-        transform.localScale = Vector3.Lerp(from, to, fFactor);
+        transform.localScale = from * (1f - fFactor) + to * fFactor;
     }
 }
 

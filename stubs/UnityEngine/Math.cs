@@ -39,11 +39,6 @@ namespace UnityEngine
             return new Vector3(a.x * d, a.y * d, a.z * d);
         }
 
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-        {
-            return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-        }
-
         public override string ToString()
         {
             return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
